@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using ComSystem.BaseClasses.EditDriver;
+using DriverProperty = ComSystem.Drivers.CSTCRZM3.DriverProperty;
 
 namespace Example
 {
@@ -17,7 +18,7 @@ namespace Example
 				Console.WriteLine("Usage: Example GROUP [key=value ...]");
 				return 1;
 			}
-			var property = new ComSystem.Drivers.CSTCRZM3.DriverProperty();
+			DriverProperty property = new DriverProperty();
 			Console.WriteLine("{0} ({1})", property.GetPropertyName(1), property.GetPropertyMakerName(1));
 
 			DriverControl control = property.NewGUI(1, args[0]) as DriverControl;

@@ -111,7 +111,10 @@ namespace ComSystem.BaseClasses.EditDriver
 				m_api[key] = c.Text;
 				return;
 			}
-			if (m_api[key] != null)
+			if (c is NumericUpDown && m_api[key] != null)
+				// Mono's NumericUpDown takes no new Text into its Value
+				((NumericUpDown)c).Value = Convert.ToDecimal(m_api[key]);
+			else if (m_api[key] != null)
 				c.Text = (string)m_api[key];
 			m_Shown.Add(c.Text);
 		}
