@@ -59,12 +59,12 @@ namespace ComSystem.BaseClasses.EditDriver
 			return 0;
 		}
 
-		/// <summary>Loads the controls and returns what they show, joined with ", ".</summary>
+		/// <summary>Loads the controls and returns the texts they show, joined with ", ".</summary>
 		public string GetSummary()
 		{
 			m_Shown.Clear();
 			DoDataExchange(false);
-			return string.Join(", ", m_Shown.ToArray());
+			return string.Join(", ", m_Shown.FindAll(s => s != "").ToArray());
 		}
 
 		/// <summary>Checks the radio when the setting equals value; saves value when it is checked.</summary>
