@@ -173,8 +173,7 @@ namespace ComSystem.Drivers.CSTCRZM3
 
             try
             {
-                Object m = m_api["dev,model"];
-                UInt16 model = Convert.ToUInt16(m);
+                UInt16 model = Convert.ToUInt16(m_api["dev,model"]);
 
                 if (bSave == true)
                 {
@@ -231,7 +230,7 @@ namespace ComSystem.Drivers.CSTCRZM3
 
                     if (addr != null)
                     {
-                        if (0 == m_api.StringToDeviceItem(model, (string)addr, ref ab, fBit))
+                        if (0 == m_api.StringToDeviceItem(model, addr, ref ab, fBit))
                         {
                             if (this.Group != "guidsystemdevice" || m_api.IsSystemDeviceItem(ab) != false)
                             {

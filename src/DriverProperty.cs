@@ -39,7 +39,7 @@ namespace ComSystem.Drivers.CSTCRZM3
 			
 			if (Group == "guiportsio")
 			{
-				c = new PortSIOControl() as IDriverControl;
+				c = new PortSIOControl();
 			}
 			else if (Group == "guimachinesio")
 			{
@@ -54,15 +54,15 @@ namespace ComSystem.Drivers.CSTCRZM3
 				// One DeviceControl class serves the bit, word and system groups. It reads Group
 				// in DoDataExchange to pick bit mode and to check system devices, so Group must be
 				// set before data exchange.
-				c = new DeviceControl() as IDriverControl;
+				c = new DeviceControl();
 			}
 			else if (Group == "guiworddevice")
 			{
-				c = new DeviceControl() as IDriverControl;
+				c = new DeviceControl();
 			}
 			else if (Group == "guidsystemdevice")
 			{
-				c = new DeviceControl() as IDriverControl;
+				c = new DeviceControl();
 			}
 
 			// Groups not listed fall through with c still null, and the caller gets no control.

@@ -31,10 +31,8 @@ namespace ComSystem.Drivers.CSTCRZM3
             // SIO設定デフォルトボタン
             Button btn;
             btn = (Button)ControlGet("bnDefault");
-            System.Drawing.Point pPos;
-            pPos = new System.Drawing.Point(this.Size.Width - btn.Size.Width,
-                                            this.Size.Height - btn.Size.Height);
-            btn.Location = pPos;
+            btn.Location = new System.Drawing.Point(this.Size.Width - btn.Size.Width,
+                                                    this.Size.Height - btn.Size.Height);
         }
 
         /// <summary>
