@@ -127,8 +127,8 @@ namespace ComSystem.Drivers.CSTCRZM3
             // The resource base name comes from the runtime type's namespace, for example
             // "ComSystem.Drivers.CSTCRZM3.String". Moving this class or a subclass to another
             // namespace breaks the lookup.
-            string Namespace = string.Format("{0}.String", GetType().Namespace);
-            ResourceManager rm =  new ResourceManager(Namespace, Assembly.GetExecutingAssembly());
+            string BaseName = string.Format("{0}.String", GetType().Namespace);
+            ResourceManager rm =  new ResourceManager(BaseName, Assembly.GetExecutingAssembly());
             // GetString returns null when the key is absent from the resources.
             return rm.GetString("Name");
 		}
@@ -142,8 +142,8 @@ namespace ComSystem.Drivers.CSTCRZM3
 		/// <returns>Maker name</returns>
 		public override Object GetPropertyMakerName(uint DriverID)
 		{
-            string Namespace = string.Format("{0}.String", GetType().Namespace);
-            ResourceManager rm = new ResourceManager(Namespace, Assembly.GetExecutingAssembly());
+            string BaseName = string.Format("{0}.String", GetType().Namespace);
+            ResourceManager rm = new ResourceManager(BaseName, Assembly.GetExecutingAssembly());
             return rm.GetString("MakerName");
 		}
 
